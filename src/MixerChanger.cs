@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.Audio;
+
+public class MixerChanger : MonoBehaviour
+{
+    [SerializeField]
+    AudioMixer mixer;
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+    public void Set(float input)
+    {
+        // The mixer receives log10 of the input. For example, 0.1 gives -1 and 1 gives 0.
+        mixer.SetFloat("MixerVolume", (Mathf.Log10(input)));
+    }
+}
