@@ -72,4 +72,18 @@ public class UIManager : MonoBehaviour
     {
         textItems.Find(t => t.name == name).element.Write(text);
     }
+
+    [System.Serializable]
+    public class CanvasItem
+    {
+        public string name;
+        public CanvasElement element;
+    }
+
+    [System.Serializable]
+    public class TextItem
+    {
+        public string name;
+        public TextElement element;
+    }
 }
