@@ -33,7 +33,8 @@ public class DefaultLevelRule : MonoBehaviour
 
     private void Awake()
     {
-
+        // FallTrigger reports through OnFall.
+        OnFall += (Collider2D _) => Fall();
     }
     private void Start()
     {

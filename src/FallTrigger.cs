@@ -21,8 +21,6 @@ public class FallTrigger : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collider2D)
     {
-        // OnFall is never given a default handler here, so it needs a subscriber before anything
-        // enters.
         defaultLevelRule.OnFall(collider2D);
     }
 }
