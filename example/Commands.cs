@@ -42,6 +42,11 @@ public partial class Scene
         {
             Console.WriteLine("bad arguments: " + line);
         }
+        catch (Exception e)
+        {
+            // The game's own exception from a button or a call: logged, as Unity logs it, and play goes on.
+            Console.Error.WriteLine(e);
+        }
         return true;
     }
 
