@@ -188,10 +188,8 @@ public partial class Scene
         ball.transform.localPosition = new Vector3(0, -3, 0);
         Add<PieceSound>(ball);
         Pulse pulse = Add<Pulse>(Obj("pulse" + i, ball, typeof(SpriteRenderer)), "fullScale", new Vector3(3, 3, 3));
-        Add<AlertArea>(Obj("alert" + i, ball, typeof(CircleCollider2D)));
-        Add<DeathArea>(Obj("death" + i, ball, typeof(CircleCollider2D)), "alertColor", Color.red);
-        ball.GetComponentInChildren<AlertArea>().GetComponent<Collider2D>().isTrigger = true;
-        ball.GetComponentInChildren<DeathArea>().GetComponent<Collider2D>().isTrigger = true;
+        Add<AlertArea>(Trigger("alert" + i, ball));
+        Add<DeathArea>(Trigger("death" + i, ball), "alertColor", Color.red);
         Piece piece = Add<Piece>(ball, "level", lv, "defaultLevelRule", rule, "pulse", pulse);
 
         GameObject goal = Obj("goal" + i, level, typeof(Rigidbody2D), typeof(CircleCollider2D));
@@ -216,10 +214,9 @@ public partial class Scene
 
         if (i == 1)
         {
-            Add<FallTrigger>(Obj("falltrigger", level, typeof(CircleCollider2D)), "defaultLevelRule", rule).GetComponent<Collider2D>().isTrigger = true;
-            Add<Landpoint>(Obj("landpoint", level, typeof(CircleCollider2D)), "defaultLevelRule", rule).GetComponent<Collider2D>().isTrigger = true;
+            Add<FallTrigger>(Trigger("falltrigger", level), "defaultLevelRule", rule).transform.localPosition = new Vector3(0, -12, 0);
+            Add<Landpoint>(Trigger("landpoint", level), "defaultLevelRule", rule);
             Add<DeathDot>(Obj("deathdot", level, typeof(CircleCollider2D)));
-            objects["falltrigger"].transform.localPosition = new Vector3(0, -12, 0);
         }
         if (i == 2)
         {
@@ -265,6 +262,13 @@ public partial class Scene
         }
         objects[name] = go;
         return go;
+    }
+
+    GameObject Trigger(string name, GameObject parent)
+    {
+        GameObject trigger = Obj(name, parent, typeof(CircleCollider2D));
+        trigger.GetComponent<Collider2D>().isTrigger = true;
+        return trigger;
     }
 
     static T Add<T>(GameObject go, params object[] fields) where T : Component
