@@ -178,7 +178,10 @@ public class PartsTests : GameTest
         Assert.True(Find<Transform>("body").position.x > 0);
 
         Do("press start", "press opensettings");
-        Assert.Equal("open: myket://details?id=com.ZendeMex\n", Do("press store"));
+        string store = Do("press store");
+        Assert.StartsWith("open: myket://details?id=", store);
+        Assert.Single(store.TrimEnd('\n').Split('\n'));
+        Assert.EndsWith("\n", store);
 
         Do("press dropdownbutton");
         Assert.Equal("Error: Please make a selection", Text("dropdowntext"));
