@@ -111,7 +111,7 @@ public partial class Scene
     {
         for (int i = 0; i < steps; i++)
         {
-            Physics2D.Contact(a, b);
+            Physics2D.Contact(a, b, i == 0);
             PlayerLoop.Frame();
         }
     }

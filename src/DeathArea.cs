@@ -44,7 +44,7 @@ public class DeathArea : AlertArea
         
     }
 
-    private void OnTriggerEnter2D(Collider2D collider2D)
+    private void OnTriggerStay2D(Collider2D collider2D)
     {
         // Objects tagged goal never count toward a crush.
         if(collider2D.gameObject.tag!="goal")

@@ -58,32 +58,33 @@ namespace UnityEngine
         public static void SyncTransforms() { }
 
         /// <summary>
-        /// The host's contact between two colliders: OnTriggerEnter2D and OnTriggerStay2D where
-        /// either is a trigger, else OnCollisionEnter2D, to the behaviours of both objects. Nothing
+        /// The host's contact between two colliders for one fixed step: where either is a trigger,
+        /// OnTriggerEnter2D on the step the contact begins and OnTriggerStay2D on every step, else
+        /// OnCollisionEnter2D on the step it begins, to the behaviours of both objects. Nothing
         /// while either object is inactive or its body is not simulated.
         /// </summary>
-        public static void Contact(Collider2D a, Collider2D b)
+        public static void Contact(Collider2D a, Collider2D b, bool begins)
         {
             if (!Live(a) || !Live(b)) { return; }
             bool trigger = a.isTrigger || b.isTrigger;
-            Report(a, b, trigger);
-            Report(b, a, trigger);
+            Report(a, b, trigger, begins);
+            Report(b, a, trigger, begins);
         }
 
         static bool Live(Collider2D c) =>
             c.gameObject.activeInHierarchy && (c.attachedRigidbody == null || c.attachedRigidbody.simulated);
 
-        static void Report(Collider2D self, Collider2D other, bool trigger)
+        static void Report(Collider2D self, Collider2D other, bool trigger, bool begins)
         {
             var collision = new Collision2D { gameObject = other.gameObject, rigidbody = other.attachedRigidbody, transform = other.transform };
             foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>().ToArray())
             {
                 if (trigger)
                 {
-                    PlayerLoop.Send(b, "OnTriggerEnter2D", other);
+                    if (begins) { PlayerLoop.Send(b, "OnTriggerEnter2D", other); }
                     PlayerLoop.Send(b, "OnTriggerStay2D", other);
                 }
-                else
+                else if (begins)
                 {
                     PlayerLoop.Send(b, "OnCollisionEnter2D", collision);
                 }
