@@ -10,6 +10,7 @@ public class FadableCanvas : CanvasElement
     private float speedIn = 3f;
     [SerializeField]
     private float speedOut = 3f;
+    private Coroutine fade;
     // Start is called before the first frame update
     void Start()
     {
@@ -25,14 +26,15 @@ public class FadableCanvas : CanvasElement
     public override void Show()
     {
         // Interaction turns back on only when the fade-in finishes.
-        StartCoroutine(fadeIn());
+        if (fade != null) { StopCoroutine(fade); }
+        fade = StartCoroutine(fadeIn());
     }
 
     public override void Hide()
     {
-        // Fade-out and fade-in coroutines are not stopped against each other, so calling both
-        // close together makes them run at the same time.
-        StartCoroutine(fadeOut());
+        // A fade-in that is still running is stopped, so the two never run at the same time.
+        if (fade != null) { StopCoroutine(fade); }
+        fade = StartCoroutine(fadeOut());
         HideChilds();
     }
 

@@ -157,6 +157,11 @@ public class PartsTests : GameTest
         Do("wait 0.4");
         Assert.Equal(1, Find<CanvasGroup>("videoPopUp").alpha, 2);
         Assert.True(Find<CanvasGroup>("videoPopUp").interactable);
+        ui.HideCanvas("videoPopUp");
+        Do("wait 0.1");
+        ui.ShowCanvas("videoPopUp");
+        Do("wait 0.4");
+        Assert.Equal(1, Find<CanvasGroup>("videoPopUp").alpha, 2);
 
         ui.SetText("hint_text", "Hello");
         Assert.True(Find<TextMeshProUGUI>("hint_text").alpha < .1f);
