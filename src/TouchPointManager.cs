@@ -29,6 +29,7 @@ public class TouchPointManager : MonoBehaviour
                     tp.SetText(i.ToString());
                     break;
 
+                case TouchPhase.Stationary:
                 case TouchPhase.Moved:
                     tp.SetPosition(touch.position.x, touch.position.y);
                     break;

@@ -107,6 +107,8 @@ public class PartsTests : GameTest
     {
         Input.touches = new[] { new UnityEngine.Touch { position = new Vector2(300, 400), phase = TouchPhase.Began } };
         PlayerLoop.Frame();
+        Input.touches = new[] { new UnityEngine.Touch { position = new Vector2(300, 400), phase = TouchPhase.Stationary } };
+        PlayerLoop.Frame();
         Input.touches = new UnityEngine.Touch[0];
         Assert.Equal(new Vector3(300, 400, 0), Find<Transform>("marker").position);
         Assert.Equal(Color.white, Find<Image>("marker").color);
