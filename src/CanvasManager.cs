@@ -19,7 +19,7 @@ public class CanvasManager : MonoBehaviour
     public void SwitchCanvas(string canvasName)
     {
         // On the first switch CurrentCanvas may match no entry, and Find then returns a default
-        // struct with a null canvas.
+        // struct with a null canvas, which SetActiveCanvas skips.
         SetActiveCanvas(canvasElements.Find(c => c.name == CurrentCanvas), false);
         SetActiveCanvas(canvasElements.Find(c => c.name == canvasName), true);
         // This is stored only after both updates, so the next switch hides the canvas that is
@@ -44,7 +44,9 @@ public class CanvasManager : MonoBehaviour
 
     private void SetActiveCanvas(CanvasElement canvasElement,bool active)
     {
-        // This needs an entry whose canvas is set and which has a CanvasGroup.
+        // An entry with no canvas, as Find gives for an unknown name, is skipped. A set canvas
+        // needs a CanvasGroup.
+        if (canvasElement.canvas == null) { return; }
         var canvasGroup = canvasElement.canvas.GetComponent<CanvasGroup>();
         canvasGroup.alpha = active ? 1:0;
         canvasGroup.interactable = active;

@@ -174,6 +174,9 @@ public class PartsTests : GameTest
         Assert.Equal("canvas A off\ncanvas B on\n", Do("press switchB"));
         Assert.Equal(1, Find<CanvasGroup>("B").alpha);
         Assert.Equal(0, Find<CanvasGroup>("A").alpha);
+        CanvasManager.singelton.SwitchCanvas("C");
+        Assert.Equal(0, Find<CanvasGroup>("B").alpha);
+        Assert.Equal("canvas A on\n", Do("press switchA"));
     }
 
     [Fact]
