@@ -17,7 +17,7 @@ public class MixerChanger : MonoBehaviour
 
     public void Set(float input)
     {
-        // The mixer receives log10 of the input. For example, 0.1 gives -1 and 1 gives 0.
-        mixer.SetFloat("MixerVolume", (Mathf.Log10(input)));
+        // The mixer receives the input in decibels. For example, 0.1 gives -20 and 1 gives 0.
+        mixer.SetFloat("MixerVolume", (Mathf.Log10(input)*20));
     }
 }

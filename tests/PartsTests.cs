@@ -45,7 +45,7 @@ public class PartsTests : GameTest
     public void TheSlidersSetTheMixer()
     {
         Do("slide music 0.5", "slide sfx 0.1", "slide mixer 0.1");
-        Assert.Contains("mixer: MusicVolume -6.02, SFXvolume -20.00, MixerVolume -1.00", Show());
+        Assert.Contains("mixer: MusicVolume -6.02, SFXvolume -20.00, MixerVolume -20.00", Show());
     }
 
     [Fact]
