@@ -199,6 +199,10 @@ public class PartsTests : GameTest
         Assert.Equal("Selected values:\n2 - 1", Text("dropdowntext"));
 
         Assert.Equal("digits: 123\n", Do("type digits 1a2-3"));
+        string digits = "13";
+        int caret = 1;
+        Find<TMP_InputField>("digits").inputValidator.Validate(ref digits, ref caret, '2');
+        Assert.Equal(("123", 2), (digits, caret));
 
         Vector3 landpoint = Find<Transform>("landpoint").position;
         Do("contact map1 landpoint");
