@@ -46,7 +46,7 @@ public class DefaultLevelRule : MonoBehaviour
         // Subscribes to navigation input that pushes the ball sideways.
         LevelNavigator.singelton.OnNavigate += this.ForceWithNavigate;
         pieceRb = piece.gameObject.GetComponent<Rigidbody2D>();
-        // The local position is saved here but Reset applies it as a world position.
+        // The local position is saved here and Reset puts it back as the local position.
         resetPiecePos = piece.transform.localPosition;
     }
 
@@ -62,7 +62,7 @@ public class DefaultLevelRule : MonoBehaviour
     public virtual void Reset()
     {
         map.transform.rotation = Quaternion.Euler(resetRotation);
-        pieceRb.transform.position = resetPiecePos;
+        pieceRb.transform.localPosition = resetPiecePos;
         pieceRb.velocity = Vector2.zero;
         pieceRb.angularVelocity = 0;
         goal.HideGoal();

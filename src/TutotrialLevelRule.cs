@@ -49,7 +49,7 @@ public class TutotrialLevelRule : DefaultLevelRule
     {
         map.transform.rotation = Quaternion.Euler(resetRotation);
         // Both velocities are cleared so the piece carries no motion from before the reset.
-        pieceRb.transform.position = resetPiecePos;
+        pieceRb.transform.localPosition = resetPiecePos;
         pieceRb.velocity = Vector3.zero;
         pieceRb.angularVelocity = 0;
         fall = false;

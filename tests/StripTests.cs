@@ -91,10 +91,11 @@ public class StripTests : GameTest
         Do("touch 500 900 100 0", "move ball1 0 -80", "wait 0.1");
         Assert.Contains("loss", Canvases());
 
-        Do("press replay", "wait 1.1");
+        Do("move level1 10 0", "press replay", "wait 1.1");
         Assert.Equal(new[] { "play", "A" }, Canvases());
         Assert.Equal("", Text("lossQuote_text"));
-        Assert.Equal(-3, Find<Transform>("ball1").position.y, 2);
+        Assert.Equal(new Vector3(0, -3, 0), Find<Transform>("ball1").localPosition);
+        Do("move level1 0 0");
         Assert.Equal(Vector3.zero, Find<Transform>("map1").rotation.eulerAngles);
         Assert.Equal(new Vector3(0, 3, 0), Find<Transform>("goal1").localPosition);
         Assert.Contains("blur off", Show());

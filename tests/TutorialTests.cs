@@ -75,7 +75,7 @@ public class TutorialTests : GameTest
     public void ALossInTheTutorialOpensTheCrushVideoAndSubmitResumes()
     {
         PlayTutorial();
-        string heard = Do("wait 1", "move ball0 0 -80", "wait 0.5");
+        string heard = Do("wait 1", "move level0 10 0", "move ball0 0 -80", "wait 0.5");
         Assert.Contains("sound: popUp", heard);
         Assert.DoesNotContain("sound: fail", heard);
         Assert.DoesNotContain("loss", Canvases());
@@ -85,7 +85,7 @@ public class TutorialTests : GameTest
         Assert.False(Find<MessageAction>("steps").isActive);
 
         Do("press submit", "wait 0.5");
-        Assert.Equal(-3, Find<Transform>("ball0").position.y, 2);
+        Assert.Equal(new Vector3(0, -3, 0), Find<Transform>("ball0").localPosition);
         Assert.True(Find<MessageAction>("steps").isActive);
         Assert.Contains("play", Canvases());
         Assert.Contains("video: crush\n", Show());
