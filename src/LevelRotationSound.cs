@@ -37,11 +37,11 @@ public class LevelRotationSound : MonoBehaviour
         // Angular speed in degrees per second, summed over the axes. eulerAngles wrap at 360, so
         // crossing that point gives a large spike.
         Vector3 eulersDelta = (transform.rotation.eulerAngles - lastRotation) / Time.deltaTime;
-        float ekper = Mathf.Abs(eulersDelta.x) + Mathf.Abs(eulersDelta.y) + Mathf.Abs(eulersDelta.z);
+        float angularSpeed = Mathf.Abs(eulersDelta.x) + Mathf.Abs(eulersDelta.y) + Mathf.Abs(eulersDelta.z);
 
         // Maps speed from minRotation to maxRotation onto 0 to 1, capped at maxVolume. With min
         // 10, max 110 and speed 30, the result is 0.2.
-        targetVolume = Mathf.Clamp((ekper - minRotation) / (maxRotation - minRotation), 0, maxVolume);
+        targetVolume = Mathf.Clamp((angularSpeed - minRotation) / (maxRotation - minRotation), 0, maxVolume);
         energy.Volume = Mathf.Lerp(energy.Volume, targetVolume, .1f);
 
         lastRotation = transform.rotation.eulerAngles;
