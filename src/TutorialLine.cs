@@ -30,11 +30,11 @@ public class TutorialLine : MonoBehaviour
         
     }
 
-    public void StartFallow(Transform transform)
+    public void StartFallow(Transform target)
     {
-        startFallow_coroutine = StartCoroutine(StartFallow_Cor(transform));
+        startFallow_coroutine = StartCoroutine(StartFallow_Cor(target));
     }
-    IEnumerator StartFallow_Cor(Transform transform)
+    IEnumerator StartFallow_Cor(Transform target)
     {
         // StartCoroutine runs this before storing the new handle, so this stops the previous
         // follow, not the new one.
@@ -43,7 +43,7 @@ public class TutorialLine : MonoBehaviour
         {
             // Each frame closes fallowSpeed of the remaining gap. At 0.1 a fixed target 100 away
             // shrinks to 90, then 81, never quite reached.
-            lineRenderer.SetPosition(1, Vector2.Lerp(lineRenderer.GetPosition(1),transform.position, fallowSpeed));
+            lineRenderer.SetPosition(1, Vector2.Lerp(lineRenderer.GetPosition(1),target.position, fallowSpeed));
             yield return new WaitForEndOfFrame();
         }
     }
