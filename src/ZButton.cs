@@ -48,9 +48,9 @@ public class ZButton : MonoBehaviour
         RectTransform r = gameObject.GetComponent<RectTransform>();
         // The hit radius is twice sizeDelta.x, measured from the pivot: a 50-wide rect accepts
         // touches within 100.
-        var range = r.sizeDelta.x * 2;
+        var hitRadius = r.sizeDelta.x * 2;
         Debug.DrawLine(r.position, finger, Color.red);
-        if (Vector2.Distance(finger, r.position)<=range)
+        if (Vector2.Distance(finger, r.position)<=hitRadius)
         {
             return true;
         }
