@@ -78,18 +78,16 @@ public class Piece : MonoBehaviour
     /// </summary>
     IEnumerator Blink_Cor(Color color)
     {
-        Color startLightColor = color;
         point.Play();
-        Color startSprtColor = color;
         float handle = 0;
 
         while (handle < 1)
         {
             handle += Time.deltaTime * blinkSpeed;
 
-            light.color = Color.Lerp(startLightColor, mainLightColor, handle);
+            light.color = Color.Lerp(color, mainLightColor, handle);
 
-            sprite.color = Color.Lerp(startSprtColor, mainSprtColor, handle);
+            sprite.color = Color.Lerp(color, mainSprtColor, handle);
 
             yield return new WaitForEndOfFrame();
         }

@@ -134,9 +134,6 @@ public class ScoreSystem : MonoBehaviour
     }
     IEnumerator ScoreCounter_Coroutine(int oldValue, int newValue)
     {
-        int from = oldValue;
-        int to = newValue;
-
         // "0000" pads to four digits, e.g. 42 shows as 0042. Values above 9999 show every digit.
         UIManager.singelton.SetText("counter_text", oldValue.ToString("0000"));
 
@@ -160,7 +157,7 @@ public class ScoreSystem : MonoBehaviour
             handle += Time.deltaTime * scoreCounterDuration;
             // Mathf.Lerp clamps handle to 1, so the last frame shows exactly newValue even when
             // handle overshoots.
-            int number = (int)Mathf.Lerp(from, to, handle);
+            int number = (int)Mathf.Lerp(oldValue, newValue, handle);
 
             UIManager.singelton.SetText("counter_text", number.ToString("0000"));
             yield return new WaitForEndOfFrame();

@@ -29,9 +29,7 @@ public class ZButton : MonoBehaviour
                 // The offset is the x part of the unit direction times range. A finger straight
                 // right of the parent gives +10; one at 45 degrees up-right gives about +7.07.
                 var dif = -((Vector2)transform.parent.position - touch.position).normalized.x;
-                float newX = dif * range;
-
-                x = newX;
+                x = dif * range;
 
                 // Releasing clears the offset, so the button eases back toward the parent.
                 if (touch.phase == TouchPhase.Ended)
